@@ -59,9 +59,9 @@ namespace TelroRia.Tests
                 File.Delete(file);
             }
             Program.SetDateTimeFormat();
-            Assert.Equal("HH:mm:ss", File.ReadAllText("/tmp/locale-2052-4099"));
-            Assert.Equal("yyyy-MM-dd", File.ReadAllText("/tmp/locale-2052-31"));
-            Assert.Equal("yyyy-MM-dd", File.ReadAllText("/tmp/locale-2052-32"));
+            Assert.Equal("HH:mm:ss", File.ReadAllText("/tmp/locale-2052-" + Program.LOCALE_STIME));
+            Assert.Equal("yyyy-MM-dd", File.ReadAllText("/tmp/locale-2052-" + Program.LOCALE_SSHORTDATE));
+            Assert.Equal("yyyy-MM-dd", File.ReadAllText("/tmp/locale-2052-" + Program.LOCALE_SLONGDATE));
         }
     }
 }
